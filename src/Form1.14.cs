@@ -15,16 +15,25 @@ namespace Tsimul
         {
             public string action;
         }
+        /// <summary>
+        /// One variable and the index of the transaction holding it, or -1 when free.
+        /// </summary>
         private struct Var1
         {
             public string var1;
             public int LockedBy;
         }
+        /// <summary>
+        /// Per-transaction flag for whether a variable is unlocked.
+        /// </summary>
         private struct Var2
         {
             public string var1;
             public bool Unlocked;
         }
+        /// <summary>
+        /// Per-transaction flag for whether a variable is locked.
+        /// </summary>
         private struct Var3
         {
             public string var1;
@@ -618,6 +627,8 @@ namespace Tsimul
             {
                 // Every mode menu is hidden first, so only the chosen mode's menu stays visible.
                 HideMenu();
+                CreateTPChosen = NP.CreateTP;
+                CreateWaitdieChosen = NP.CreateWaitDie;
                 // The first flag that is set wins; the later ones are not checked.
                 if (NP.TestConflict == true)
                 {

@@ -140,7 +140,7 @@ namespace Tsimul
             menuLocksNew.Enabled = true;
             // memoryBitmap takes the panel's size at this moment, and anything painted later
             // outside that size is cut off. It must exist before InitPages, which clears it.
-            memoryBitmap = new Bitmap(splitContainer2.Panel2.Width, splitContainer2.Panel2.Height,
+            memoryBitmap = new Bitmap(splitContainer2.Panel2.Size.Width, splitContainer2.Panel2.Size.Height,
                                       System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             executeMemoryBitmap = new Bitmap(processPage.Width, processPage.Height,
                                              System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -198,7 +198,7 @@ namespace Tsimul
             menuTestExport.Enabled = false;
             HideAllInLocks();
             menuLocksNew.Enabled = true;
-            memoryBitmap = new Bitmap(splitContainer2.Panel2.Width, splitContainer2.Panel2.Height,
+            memoryBitmap = new Bitmap(splitContainer2.Panel2.Size.Width, splitContainer2.Panel2.Size.Height,
                                       System.Drawing.Imaging.PixelFormat.Format24bppRgb);
             executeMemoryBitmap = new Bitmap(processPage.Width, processPage.Height,
                                              System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -379,8 +379,8 @@ namespace Tsimul
         private void onPaintButtonClick(object sender, EventArgs e)
         {                                // draw graph for conflict serializable test
             PaintPanelClear();
-            paintPanelWidth = splitContainer2.Panel2.Width;
-            paintPanelHeight = splitContainer2.Panel2.Height;
+            paintPanelWidth = splitContainer2.Panel2.Size.Width;
+            paintPanelHeight = splitContainer2.Panel2.Size.Height;
             objGraphics = Graphics.FromImage(memoryBitmap);
             Brush objBrush = new SolidBrush(Color.Blue);
             Font objFont = new Font("Arial", 10);

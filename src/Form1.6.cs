@@ -8,35 +8,6 @@ namespace Tsimul
 	public partial class Form1: System.Windows.Forms.Form
 	{
 		/// <summary>
-		/// One variable and the index of the transaction holding it, or -1 when free.
-		/// </summary>
-		private struct Var1
-		{
-			public string var1;
-			public int LockedBy;
-		}
-		private struct Action
-		{
-			public string action;
-		}
-		/// <summary>
-		/// Per-transaction flag for whether a variable is locked.
-		/// </summary>
-		private struct Var3
-		{
-			public string var1;
-			public bool Locked;
-		}
-		/// <summary>
-		/// Per-transaction flag for whether a variable is unlocked.
-		/// </summary>
-		private struct Var2
-		{
-			public string var1;
-			public bool Unlocked;
-		}
-
-		/// <summary>
 		/// Interleaves the transactions into one schedule, printing each executed action in its
 		/// transaction's column, then prepares the final schedule window.
 		/// </summary>

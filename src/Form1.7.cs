@@ -1,4 +1,4 @@
-using Lithium;
+using Netron.Lithium;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

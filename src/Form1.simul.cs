@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 using System.Threading;
-using Lithium;
+using Netron.Lithium;
 
 
 namespace Tsimul 

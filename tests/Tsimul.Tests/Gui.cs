@@ -1,0 +1,129 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tsimul.Tests
+{
+    /// <summary>
+    /// Runs test code on one Windows Forms thread with a live message loop, and answers the
+    /// program's modal dialogs: message boxes are recorded and answered (OK, or No where there is
+    /// one, unless a test queues another answer), file dialogs are given the queued path.
+    /// </summary>
+    public static class Gui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        public static readonly List<Exception> Errors = new List<Exception>();
+        static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+        static Control marshal;
+
+        static void StartThread()
+        {
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(() =>
+            {
+                marshal = new Control();
+                marshal.CreateControl();
+                IntPtr handle = marshal.Handle;
+                Application.ThreadException += (s, e) => Errors.Add(e.Exception);
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+                timer.Tick += (s, e) => AnswerDialog();
+                timer.Start();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+        }
+
+        /// <summary>Runs the action on the UI thread and rethrows what it threw.</summary>
+        public static void Run(Action action)
+        {
+            if (marshal == null)
+                StartThread();
+            Exception error = null;
+            marshal.Invoke((MethodInvoker)delegate
+            {
+                try { action(); Application.DoEvents(); }
+                catch (Exception e) { error = e; }
+            });
+            if (error != null)
+                throw new Exception("UI action failed", error);
+        }
+
+        /// <summary>A new main window, shown and loaded as Program.Main does; messages and answers start empty.</summary>
+        public static Form1 Start()
+        {
+            Form1 form = null;
+            Messages.Clear();
+            Errors.Clear();
+            answers.Clear();
+            Run(() => { form = new Form1(); form.Show(); });
+            return form;
+        }
+
+        /// <summary>Queues what the next modal dialog gets.</summary>
+        public static void Answer(Action<Form> answer) { answers.Enqueue(answer); }
+
+        public static void Answer(DialogResult result) { Answer(f => f.DialogResult = result); }
+
+        /// <summary>The next file dialog gets this path, typed into its name box and confirmed.</summary>
+        public static void AnswerFile(string path)
+        {
+            Answer(f =>
+            {
+                All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.Parent == f).Text = path;
+                All(f).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save" || b.Text == "&Open" || b.Text == "&Save").PerformClick();
+            });
+        }
+
+        public static IEnumerable<Control> All(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                yield return child;
+                foreach (Control inner in All(child))
+                    yield return inner;
+            }
+        }
+
+        static void AnswerDialog()
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null)
+                return;
+            FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            if (text != null)
+                Messages.Add((string)text.GetValue(dialog));
+            if (answers.Count > 0)
+                answers.Dequeue()(dialog);
+            else if (text != null)
+                dialog.DialogResult = All(dialog).OfType<Button>().Any(b => b.DialogResult == DialogResult.No) ? DialogResult.No : DialogResult.OK;
+            else
+                dialog.DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>A field of the form, such as a menu item or a button, by its name in the code.</summary>
+        public static T Get<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Click(Form1 form, string item)
+        {
+            object o = Get<object>(form, item);
+            Run(() =>
+            {
+                if (o is ToolStripItem) ((ToolStripItem)o).PerformClick();
+                else ((Button)o).PerformClick();
+            });
+        }
+    }
+}
