@@ -252,6 +252,7 @@ namespace Tsimul
             // lithiumControl to the tab page removes it from its earlier parent, since a Windows
             // Forms control has only one parent.
             showedDiagramPage = true;
+            this.lithiumControl.Visible = true;
             this.treeDiagramPage.Controls.Clear();
             this.treeDiagramPage.Controls.Add(this.lithiumControl);
             this.paintTab.SelectedTab = this.treeDiagramPage;
@@ -349,6 +350,7 @@ namespace Tsimul
             menuTreeLockImportSchedule.Enabled = true;
             NewInputTransactions(sender, e);
             splitContainer1.Panel2Collapsed = false;
+            lithiumControl.Visible = true;
             ShowTabPage(treeDiagramPage);
         }
         private bool TreeLockSerTest()

@@ -209,6 +209,7 @@ namespace Tsimul
 			menuCreateTPAddImport.Enabled=true;
 			menuCreateTPAddTX.Enabled=true;
 			
+			lithiumControl.Visible=true;
 			ShowTabPage(treeDiagramPage);
 			splitContainer1.Panel2Collapsed=false;	
 		}

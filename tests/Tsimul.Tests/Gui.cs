@@ -121,6 +121,7 @@ namespace Tsimul.Tests
             object o = Get<object>(form, item);
             Run(() =>
             {
+                Assert.True(o is ToolStripItem ? ((ToolStripItem)o).Enabled : ((Control)o).Enabled, item + " is disabled");
                 if (o is ToolStripItem) ((ToolStripItem)o).PerformClick();
                 else ((Button)o).PerformClick();
             });
