@@ -16,6 +16,7 @@ namespace Tsimul
         private void NewSchedule1(object sender, EventArgs e)
         {
             lithiumControl.Visible = false;
+            scheduleImported = false;
             scheduleTestWithLocks = true;
             PaintPanelClear();
             wellFormedGroupBox.Visible = false;
@@ -43,6 +44,7 @@ namespace Tsimul
             // Clears any rejection message left by a previous run.
             richTextBoxConflictMess.Text = "";
             lithiumControl.Visible = false;
+            scheduleImported = false;
             scheduleTestWithLocks = false;
             PaintPanelClear();
             splitContainer1.Panel1.Controls.Clear();

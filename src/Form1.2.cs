@@ -349,6 +349,7 @@ namespace Tsimul
             int bt = 0;
             for (int i = 0; i < BrojLinija; i++)
             {
+                linija = "";
                 for (int j = 0; j < NOT; j++)
                 {
                     if (i < numOfLines[j] && linesOfActions[j][i] != "")
@@ -448,7 +449,8 @@ namespace Tsimul
         }
 
         /// <summary>
-        /// ShowImportedDatasDP below has the same body.
+        /// ShowImportedDatasDP below has the same body, except that this one replaces the boxes of an
+        /// earlier call.
         /// </summary>
         private void ShowImportedDatas(object sender, EventArgs e)
         {
@@ -459,6 +461,9 @@ namespace Tsimul
             NOT = 0;
             for (int i = 0; i < statNOT; i++)
             {
+                // The boxes of an earlier call are replaced, not piled up.
+                splitContainer1.Panel1.Controls.Remove(richTextBox[i]);
+                splitContainer1.Panel1.Controls.Remove(txNameTextBox[i]);
                 OnAddTransactionClick(sender, e);
                 for (int j = 0; j < linesOfActions[i].Length; j++)
                 {

@@ -1172,12 +1172,11 @@ namespace Tsimul
 					//'LO', 'UN', 'S(', 'X(' at the beginning of the action
 					if (linesOfActions[i][j] != "") 
 					{
-						// Every non-empty action must be at least two characters long for
-						// Substring(0, 2).
-						if (	linesOfActions[i][j].Substring(0,2) == "S(" ||
-								linesOfActions[i][j].Substring(0,2) == "X(" ||
-								linesOfActions[i][j].Substring(0,2) == "LO" ||
-								linesOfActions[i][j].Substring(0,2) == "UN")
+						// An action shorter than two characters holds no lock.
+						if (	linesOfActions[i][j].StartsWith("S(") ||
+								linesOfActions[i][j].StartsWith("X(") ||
+								linesOfActions[i][j].StartsWith("LO") ||
+								linesOfActions[i][j].StartsWith("UN"))
 						{
 							WithoutLocks = false;
 							return WithoutLocks;
@@ -1466,7 +1465,7 @@ namespace Tsimul
 					if (linesOfActions[i][j] != "") 
 					{
 						// Only shared locks are rejected. X(, LO and UN actions pass.
-						if (linesOfActions[i][j].Substring(0,2) == "S(")
+						if (linesOfActions[i][j].StartsWith("S("))
 						{
 							WithoutSharedLocks = false;
 							return WithoutSharedLocks;

@@ -21,6 +21,16 @@ namespace Tsimul.Tests
         public static readonly List<Exception> Errors = new List<Exception>();
         static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
         static Control marshal;
+        static readonly string startFolder = ProjectRoot();
+
+        /// <summary>The folder the README starts the program in: the one holding Icons/.</summary>
+        static string ProjectRoot()
+        {
+            string folder = System.IO.Path.GetDirectoryName(typeof(Gui).Assembly.Location);
+            while (!System.IO.Directory.Exists(System.IO.Path.Combine(folder, "Icons")))
+                folder = System.IO.Path.GetDirectoryName(folder);
+            return folder;
+        }
 
         static void StartThread()
         {
@@ -62,6 +72,8 @@ namespace Tsimul.Tests
         public static Form1 Start()
         {
             Form1 form = null;
+            // The program keeps the folder it starts in; file dialogs of earlier tests move it.
+            System.IO.Directory.SetCurrentDirectory(startFolder);
             Messages.Clear();
             Errors.Clear();
             answers.Clear();
@@ -125,6 +137,40 @@ namespace Tsimul.Tests
                 if (o is ToolStripItem) ((ToolStripItem)o).PerformClick();
                 else ((Button)o).PerformClick();
             });
+        }
+
+        /// <summary>Adds a transaction box per text with the given Add item and types the text into it.</summary>
+        public static void Type(Form1 form, string addItem, params string[] transactions)
+        {
+            for (int i = 0; i < transactions.Length; i++)
+            {
+                Click(form, addItem);
+                int box = i;
+                Run(() => Get<RichTextBox[]>(form, "richTextBox")[box].Text = transactions[box]);
+            }
+        }
+
+        public static string Text(Form1 form, string control)
+        {
+            string text = null;
+            Run(() => text = Get<Control>(form, control).Text);
+            return text;
+        }
+
+        public static bool Checked(Form1 form, string checkBox)
+        {
+            bool value = false;
+            Run(() => value = Get<CheckBox>(form, checkBox).Checked);
+            return value;
+        }
+
+        /// <summary>A file in the temp folder with this content, or a fresh name when content is null.</summary>
+        public static string TempFile(string content, string extension = ".txt")
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tsimul-" + Guid.NewGuid() + extension);
+            if (content != null)
+                System.IO.File.WriteAllText(path, content);
+            return path;
         }
     }
 }

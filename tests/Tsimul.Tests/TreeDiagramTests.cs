@@ -119,6 +119,5 @@ namespace Tsimul.Tests
             Assert.Equal(21, nodes.Count);
             Assert.Contains(nodes, s => s.Text == "Node 19");
         }
-
     }
 }
