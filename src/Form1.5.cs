@@ -753,6 +753,9 @@ namespace Tsimul
                     {
                         for (int j = 0; j < NOT; j++)
                         {
+                            // A finished transaction has no pending action.
+                            if (actPosOfLinesOfActions1[j] >= linesOfActions2[j].Length)
+                                continue;
                             for (int i = 0; i < j; i++)
                             {
                                 richTextBox2[0].AppendText("\t\t\t");
@@ -765,8 +768,8 @@ namespace Tsimul
                             richTextBox2[0].AppendText("\n");
                             this.finalNumOfRows += 1;
                             this.actualScheduleLine++;
-                            this.actPosOfLinesOfActions1[this.lastTransaction] += 1;
-                            pomLockString = this.GetVar(linesOfActions2[this.lastTransaction][actPosOfLinesOfActions1[this.lastTransaction]].action);
+                            this.actPosOfLinesOfActions1[j] += 1;
+                            pomLockString = this.GetVar(linesOfActions2[j][actPosOfLinesOfActions1[j]].action);
                         }
                         MessageBox.Show("Deadlock detected.", "Invalid Schedule", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         break;

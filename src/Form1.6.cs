@@ -190,6 +190,10 @@ namespace Tsimul
 		/// </summary>
 		private void CreateNewTPschedule(object sender, EventArgs e)
 		{
+			// State left by a simulation in another mode or an earlier one.
+			usedDP=false;
+			deadlockDetected=false;
+			finalNumOfRows=1;
 			paintTab.SelectedTab=treeDiagramPage;
 			PaintPanelClear();
 			splitContainer1.Panel1.Controls.Clear();

@@ -64,7 +64,22 @@ namespace Tsimul
                 {
                     // If another transaction holds the variable, nothing is written and the
                     // position does not move, so the same lock is tried again when this
-                    // transaction is chosen again.
+                    // transaction is chosen again. Such a wait is held to the tree rule too, or
+                    // two transactions locking against the tree would wait for each other for ever.
+                    if (this.IsLocked(str1) != -1 && !flagArray1[this.lastTransaction])
+                    {
+                        string s1 = this.FindPredecer(str1);
+                        string parent = s1 == null ? null : s1.Trim().ToUpper().Replace(" ", "");
+                        bool parentLocked = false;
+                        for (int index3 = 0; index3 < this.NOV; ++index3)
+                            if (this.VarsLockedInTransaction[this.lastTransaction][index3].var1 == parent && this.VarsLockedInTransaction[this.lastTransaction][index3].Locked)
+                                parentLocked = true;
+                        if (!parentLocked)
+                        {
+                            flag = true;
+                            str3 = s1 == null ? "One variable used is Root but it's NOT the first var locked in the transaction." : "One variable used though its predecer has NOT been locked yet.";
+                        }
+                    }
                     if (this.IsLocked(str1) == -1)
                     {
                         int index3 = 0;
@@ -193,7 +208,7 @@ namespace Tsimul
                         }
                         for (int index3 = 0; index3 < this.NOV; ++index3)
                         {
-                            if (str1 == this.VarsUnlockedInTransaction[this.lastTransaction][index3].var1 && !this.VarsUnlockedInTransaction[this.lastTransaction][index3].Unlocked)
+                            if (str2 == this.VarsUnlockedInTransaction[this.lastTransaction][index3].var1 && !this.VarsUnlockedInTransaction[this.lastTransaction][index3].Unlocked)
                             {
                                 this.VarsUnlockedInTransaction[this.lastTransaction][index3].Unlocked = true;
                                 break;

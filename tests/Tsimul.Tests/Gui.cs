@@ -172,5 +172,38 @@ namespace Tsimul.Tests
                 System.IO.File.WriteAllText(path, content);
             return path;
         }
+
+        /// <summary>A button the program put in the left panel, by its text; null when there is none.</summary>
+        public static Button PanelButton(Form1 form, string text)
+        {
+            Button button = null;
+            Run(() => button = All(Get<SplitContainer>(form, "splitContainer1").Panel1).OfType<Button>().LastOrDefault(b => b.Text == text));
+            return button;
+        }
+
+        public static void Press(Form1 form, string text, int times = 1)
+        {
+            Button button = PanelButton(form, text);
+            Assert.True(button != null, text + " is not shown");
+            for (int i = 0; i < times; i++)
+                Run(() => button.PerformClick());
+        }
+
+        /// <summary>The text of a box the program put in the left panel, by its name.</summary>
+        public static string PanelText(Form1 form, string name)
+        {
+            string text = null;
+            Run(() => text = All(Get<SplitContainer>(form, "splitContainer1").Panel1).Single(c => c.Name == name).Text);
+            return text;
+        }
+
+        /// <summary>Clicks the menu item on a worker so that a handler that never returns fails the test instead of hanging it.</summary>
+        public static bool ClickReturns(Form1 form, string item, int milliseconds)
+        {
+            Thread click = new Thread(() => Click(form, item));
+            click.IsBackground = true;
+            click.Start();
+            return click.Join(milliseconds);
+        }
     }
 }
