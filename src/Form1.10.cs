@@ -78,8 +78,10 @@ private void OnButtonExecuteTreeLockProtocolClick(
                     if(LockType(val) == "X") {				//case1: processing variable is locked by an X_Lock
                         // Transactions are ordered by index. A requester with a larger index than
                         // the smallest transaction holding the lock is reported as a deadlock.
-                        // Only a smaller index may wait in the queue.
-                        if(lastTransaction > GetSmallestTXholdingLock(val)) {
+                        // Only a smaller index may wait in the queue. The holder's index is left
+                        // in smallestHolding.
+                        GetSmallestTXholdingLock(val);
+                        if(lastTransaction > smallestHolding) {
                         //Is last Transaction bigger than the current TX that holds the lock, i.e. a deadlock?
                             System.Windows.Forms.MessageBox.Show("Deadlock detected.", "Invalid Schedule", 
                                     System.Windows.Forms.MessageBoxButtons.OK, 
@@ -89,7 +91,7 @@ private void OnButtonExecuteTreeLockProtocolClick(
                             // below, so the offending row stays where it was.
                             return;
                         } else
-                        if(lastTransaction < GetSmallestTXholdingLock(val)) {
+                        if(lastTransaction < smallestHolding) {
                             //Is last Transaction smaller than the current TX that holds the lock.
                             int valNumW = GetNumOfWaitingS(val) + GetNumOfWaitingX(val);
                             // If nobody is waiting on the item yet, the request is queued without

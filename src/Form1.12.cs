@@ -90,29 +90,9 @@ namespace Tsimul
                         richTextBox[i].Visible = false;           // set the invisible property of input datas to true
                     }
 
-                    // Setting the button "SIMULATE TILL THE END" active 
-                    buttonSimulate = new Button();
-                    buttonSimulate.Name = "buttonS";
-                    buttonSimulate.Size = new System.Drawing.Size(170, 20);
-                    buttonSimulate.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    // Places the button to the right of the last transaction column. With NOT = 3,
-                    // X is beginX + 2 * tWidth + 2 * tGap + 150.
-                    buttonSimulate.Location = new Point(beginX + ((NOT - 1) * tWidth) + ((NOT - 1) * tGap) + 150, beginY - 100);
-                    buttonSimulate.Text = "SIMULATE TILL THE END";
-                    buttonSimulate.Click += new System.EventHandler(OnButtonSimulateLockProtocolClick);
-                    buttonSimulate.Enabled = true;
-                    splitContainer1.Panel1.Controls.AddRange(new Control[] { buttonSimulate });
-
-                    // Creating a button "STEP BY STEP (Ctrl+S)"
-                    buttonSimulate1 = new Button();
-                    buttonSimulate1.Name = "buttonS1";
-                    buttonSimulate1.Size = new System.Drawing.Size(170, 20);
-                    buttonSimulate1.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-                    // Same X as SIMULATE TILL THE END, 30 pixels lower.
-                    buttonSimulate1.Location = new Point(beginX + ((NOT - 1) * tWidth) + ((NOT - 1) * tGap) + 150, beginY - 70);
-                    buttonSimulate1.Text = "STEP BY STEP (Ctrl+S)";
-                    buttonSimulate1.Click += new System.EventHandler(OnButtonSimulateStepByStepClick);
-                    splitContainer1.Panel1.Controls.AddRange(new Control[] { buttonSimulate1 });
+                    // Typed transactions need the same setup of variables, lock tables and
+                    // buttons as imported ones.
+                    ProcessInputDatasForLockProtocol(sender, e);
                 }
 
             }
@@ -323,6 +303,8 @@ namespace Tsimul
                                 }
 
                                 OnPaintButtonWaitGraphClick(sender, e);
+                                // The repaint disposed objGraphics; later arcs need a live one.
+                                objGraphics = Graphics.FromImage(memoryBitmap);
                             }
                             // Reset after every U cell, so later lock arcs are drawn normally.
                             erasing = false;
@@ -585,18 +567,6 @@ namespace Tsimul
                         if (linesOfActionsDP[i][line].Trim() == "ABORT")
                         {
 
-                            // The aborting column is itself a restarted one here. Its last
-                            // character is removed before ABORT is written, so ABORT sits on the
-                            // current row.
-                            if (i >= NOT)
-                            {
-                                int num = richTextBoxSimulResult[i].Text.Length;
-                                string xx = "";
-                                xx = richTextBoxSimulResult[i].Text.Substring(0, num - 1);
-                                richTextBoxSimulResult[i].Text = "";
-                                richTextBoxSimulResult[i].AppendText(xx);
-                            }
-
                             richTextBoxSimulResult[i].AppendText("ABORT");
                             richTextBoxSimulResult[i].AppendText("\n");
                             richTextBoxSimulResult[i].Enabled = false;
@@ -710,7 +680,7 @@ namespace Tsimul
                             // newline from the NumberOfTX match, and then one more newline from
                             // the else branch when the loop reaches its own index. Removing the
                             // last character drops that extra blank line so the rows stay aligned.
-                            if ((i == (numOfColl - 1)) && (i >= NOT))
+                            if (i >= NOT)
                             {
                                 int num = richTextBoxSimulResult[i].Text.Length;
                                 string xx = "";
@@ -775,15 +745,6 @@ namespace Tsimul
                         if (linesOfActionsDP[i][line].Trim() == "ABORT")
                         {
 
-                            if (i >= NOT)
-                            {
-                                int num = richTextBoxSimulResult[i].Text.Length;
-                                string xx = "";
-                                xx = richTextBoxSimulResult[i].Text.Substring(0, num - 1);
-                                richTextBoxSimulResult[i].Text = "";
-                                richTextBoxSimulResult[i].AppendText(xx);
-                            }
-
                             richTextBoxSimulResult[i].AppendText("ABORT");
                             richTextBoxSimulResult[i].AppendText("\n");
                             richTextBoxSimulResult[i].Enabled = false;
@@ -827,7 +788,9 @@ namespace Tsimul
                             richTextBox1[txNameTrimmed].Text = "";
                             richTextBox1[txNameTrimmed].AppendText(copyText.Text.Trim());
 
-                            for (int j = 0; j < line; j++)
+                            // The abort row is padded here too: MoveDownExceptBack below does not
+                            // reach the new column.
+                            for (int j = 0; j <= line; j++)
                             {
                                 richTextBoxSimulResult[NOT + numOfNewColl].AppendText("\n");
                             }
@@ -843,7 +806,7 @@ namespace Tsimul
                             int txNameTrimmed = int.Parse(txNameTrimmedC);  // number without C
                             MoveDownExceptBack(txNameTrimmed, i);
 
-                            if ((i == (numOfColl - 1)) && (i >= NOT))
+                            if (i >= NOT)
                             {
                                 int num = richTextBoxSimulResult[i].Text.Length;
                                 string xx = "";

@@ -208,12 +208,13 @@ namespace Tsimul
                         // checked.
                         if (GetNumOfLocks(unlock) > 1)
                         {
-                            if (timeStamp[lastTransaction] >= GetSmallestTXholdingLock(unlock))
+                            // The oldest holder, itself among the sharers, waits for X.
+                            if (timeStamp[lastTransaction] > GetSmallestTXholdingLock(unlock))
                             {
                                 AddAbortAction();
                                 Abort(lastTransaction);
                             }
-                            else if (timeStamp[lastTransaction] < GetSmallestTXholdingLock(unlock))
+                            else if (timeStamp[lastTransaction] <= GetSmallestTXholdingLock(unlock))
                             {
                                 if (GetNumOfWaitingX(unlock) > 0)
                                 {
@@ -559,8 +560,7 @@ namespace Tsimul
         }
 
         /// <summary>
-        /// The protocol radio buttons choose the text: lock protocol writes [0] and wait-die writes
-        /// [2]. With any other combination the file is still created, nothing is written to it, and
+        /// Either protocol writes the created schedule, richTextBox2[0]. With any other combination the file is still created, nothing is written to it, and
         /// the success message appears.
         /// </summary>
         private void OnExportSimulateScheduleClick1(object sender, EventArgs e)
@@ -587,7 +587,7 @@ namespace Tsimul
                 }
                 else if (this.radioButtonLockProtocol.Checked == false && this.radioButtonWaitDie.Checked == true)
                 {
-                    sw.Write(richTextBox2[2].Text);
+                    sw.Write(richTextBox2[0].Text);
                 }
                 sw.Close();
                 MessageBox.Show("The schedule was saved to '" + newFileName + "'", "Schedule saved", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -50,7 +50,8 @@ namespace Tsimul
             public string Var;
         }
         /// <summary>
-        /// One transaction's state: TXnumber equals its index in TXtable, and LockedVars has one
+        /// One transaction's state: TXnumber names the transaction (its index in TXtable, or after
+        /// Wait-Die aborts the transaction its column holds), and LockedVars has one
         /// entry per variable in the order of variables1, with LockType starting empty.
         /// </summary>
         private struct TX
@@ -93,13 +94,26 @@ namespace Tsimul
             // Called before any row is built, so the loops below read the schedule as it stands
             // after this call.
             DeleteAbortedTransactionsSimul();
+            // The surviving columns keep their order, so column k holds the transaction with the
+            // k-th smallest collumn[]; its timestamp and label move with it.
+            int[] txOfColumn = new int[NOT];
+            int[] columnStamp = (int[])timeStamp.Clone();
+            for (k = 0; k < NOT; k++)
+            {
+                int rank = 0;
+                for (j = 0; j < NOT; j++)
+                    if (collumn[j] < collumn[k]) rank++;
+                txOfColumn[rank] = k;
+                columnStamp[rank] = timeStamp[k];
+            }
+            timeStamp = columnStamp;
             
             #region FillLineAction_TX
             // vyplneni prislusnych textboxu akcemi 
             for (i = 0; i < maxDPlength; i++)
             {
                 // Row i is built one transaction column at a time, so column k of each line
-                // belongs to transaction k.
+                // belongs to transaction txOfColumn[k].
                 for (k = 0; k < NOT; k++)
                 {
                     // A column shorter than row i, or a null cell, throws here and is padded in
@@ -235,9 +249,8 @@ namespace Tsimul
              //naplneni pole
              for (i = 0; i < NOT; i++)
              {
-                 // The number doubles as the index in TXtable and as the label, so T0 is
-                 // TXtable[0].
-                 TXtable[i].TXnumber = i;
+                 // The label names the transaction that column i holds.
+                 TXtable[i].TXnumber = txOfColumn[i];
                  TXtable[i].WaitStatus = false;
                  // Index k here names the same variable as VarsDP[k], since both are filled from
                  // variables1[k].

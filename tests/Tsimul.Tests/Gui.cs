@@ -173,11 +173,11 @@ namespace Tsimul.Tests
             return path;
         }
 
-        /// <summary>A button the program put in the left panel, by its text; null when there is none.</summary>
+        /// <summary>A button the program put in the left panel, by its text or name; null when there is none.</summary>
         public static Button PanelButton(Form1 form, string text)
         {
             Button button = null;
-            Run(() => button = All(Get<SplitContainer>(form, "splitContainer1").Panel1).OfType<Button>().LastOrDefault(b => b.Text == text));
+            Run(() => button = All(Get<SplitContainer>(form, "splitContainer1").Panel1).OfType<Button>().LastOrDefault(b => b.Text == text || b.Name == text));
             return button;
         }
 
@@ -204,6 +204,32 @@ namespace Tsimul.Tests
             click.IsBackground = true;
             click.Start();
             return click.Join(milliseconds);
+        }
+
+        /// <summary>The lock type of each variable in the execute view's lock table.</summary>
+        public static string[] LockTypes(Form1 form)
+        {
+            string[] types = null;
+            Run(() => types = Get<System.Array>(form, "VarsDP").Cast<object>()
+                .Select(v => (string)v.GetType().GetField("LockType").GetValue(v)).ToArray());
+            return types;
+        }
+
+        /// <summary>Executes the created schedule to its end with the EXECUTE button; true when the last row was reached.</summary>
+        public static bool ExecuteToTheEnd(Form1 form, string executeItem)
+        {
+            Click(form, executeItem);
+            int rows = 0;
+            Run(() => rows = Get<RichTextBox[]>(form, "TXexecuteLines").Count(l => l != null));
+            Press(form, "EXECUTE (Ctrl+X)");
+            if (LockTypes(form).All(t => t == ""))
+                return false;
+            Press(form, "EXECUTE (Ctrl+X)", rows - 1);
+            if (LockTypes(form).Any(t => t != ""))
+                return false;
+            bool last = false;
+            Run(() => last = Get<RichTextBox[]>(form, "TXexecuteLines")[rows - 1].BackColor == System.Drawing.Color.LightSteelBlue);
+            return last && !Messages.Contains("Deadlock detected.");
         }
     }
 }

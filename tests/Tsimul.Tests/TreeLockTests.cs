@@ -87,31 +87,6 @@ namespace Tsimul.Tests
             return text;
         }
 
-        /// <summary>The lock type of each variable in the execute view's lock table.</summary>
-        internal static string[] LockTypes(Form1 form)
-        {
-            string[] types = null;
-            Gui.Run(() => types = Gui.Get<System.Array>(form, "VarsDP").Cast<object>()
-                .Select(v => (string)v.GetType().GetField("LockType").GetValue(v)).ToArray());
-            return types;
-        }
-
-        /// <summary>Executes the created schedule to its end with the EXECUTE button; true when the last row was reached.</summary>
-        internal static bool ExecuteToTheEnd(Form1 form, string executeItem)
-        {
-            Gui.Click(form, executeItem);
-            int rows = Gui.Get<int>(form, "tLen");
-            Gui.Press(form, "EXECUTE (Ctrl+X)");
-            if (!LockTypes(form).Contains("X"))
-                return false;
-            Gui.Press(form, "EXECUTE (Ctrl+X)", rows - 1);
-            if (LockTypes(form).Any(t => t != ""))
-                return false;
-            bool last = false;
-            Gui.Run(() => last = Gui.Get<RichTextBox[]>(form, "TXexecuteLines")[rows - 1].BackColor == System.Drawing.Color.LightSteelBlue);
-            return last && !Gui.Messages.Contains("Deadlock detected.");
-        }
-
         [Fact]
         public void CreateStepExecuteAndExportOnLegalTransactions()
         {
@@ -122,7 +97,7 @@ namespace Tsimul.Tests
             Gui.Press(form, "STEP BY STEP (Ctrl+S)", 3);
             Assert.Equal("X(A)\n\nR(A)\n", Gui.PanelText(form, "richTextBoxSimulTree0"));
             Assert.Equal("\nX(C)\n\n", Gui.PanelText(form, "richTextBoxSimulTree1"));
-            Assert.True(ExecuteToTheEnd(form, "menuCreateTPExecute"));
+            Assert.True(Gui.ExecuteToTheEnd(form, "menuCreateTPExecute"));
             string file = Gui.TempFile(null);
             Gui.AnswerFile(file);
             Gui.Click(form, "menuCreateTPExport");
@@ -184,7 +159,7 @@ namespace Tsimul.Tests
             Gui.Type(form, "menuCreateTPAddTX", "R(A)\nW(B)", "R(C)\nW(C)");
             Gui.Click(form, "menuCreateTPRead");
             Gui.Click(form, "menuCreateTPCreate");
-            Assert.True(ExecuteToTheEnd(form, "menuCreateTPExecute"));
+            Assert.True(Gui.ExecuteToTheEnd(form, "menuCreateTPExecute"));
             File.Delete(file);
         }
     }
