@@ -117,7 +117,10 @@ namespace Tsimul.Tests
             if (answers.Count > 0)
                 answers.Dequeue()(dialog);
             else if (text != null)
-                dialog.DialogResult = All(dialog).OfType<Button>().Any(b => b.DialogResult == DialogResult.No) ? DialogResult.No : DialogResult.OK;
+            {
+                object buttons = dialog.GetType().GetField("msgbox_buttons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                dialog.DialogResult = buttons.ToString().Contains("No") ? DialogResult.No : DialogResult.OK;
+            }
             else
                 dialog.DialogResult = DialogResult.Cancel;
         }

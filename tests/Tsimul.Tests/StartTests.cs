@@ -16,9 +16,20 @@ namespace Tsimul.Tests
                 Assert.False(Gui.Get<ToolStripMenuItem>(form, "StripMenuConflictSerTest").Visible);
                 Assert.False(Gui.Get<ToolStripMenuItem>(form, "StripMenuCreateScheduleSimulation").Visible);
                 Assert.Equal("NONE", Gui.Get<ToolStripLabel>(form, "toolLabelActualModeName").Text);
-                form.Dispose();
             });
             Assert.Empty(Gui.Errors);
+        }
+
+        [Fact]
+        public void ExitAsksFirst()
+        {
+            Form1 form = Gui.Start();
+            Gui.Click(form, "menuFileExit");
+            Assert.Equal(new[] { "Really want to close?" }, Gui.Messages);
+            Gui.Run(() => Assert.True(form.Visible));
+            Gui.Answer(DialogResult.Yes);
+            Gui.Click(form, "menuFileExit");
+            Gui.Run(() => Assert.True(form.IsDisposed || !form.Visible));
         }
 
         static int CountImages(ToolStrip strip)
