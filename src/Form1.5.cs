@@ -748,7 +748,7 @@ namespace Tsimul
                 {
                     IsLockedByThisCallingCounter++;
                     // More than 10 such passes count as a deadlock. The pending action of every
-                    // transaction is written as its own row, and the simulation stops.
+                    // unfinished transaction is written as its own row, and the simulation stops.
                     if (IsLockedByThisCallingCounter > 10)
                     {
                         for (int j = 0; j < NOT; j++)
