@@ -22,7 +22,7 @@ namespace Tsimul.Tests
             return form;
         }
 
-        static Form1 Simulate(string mode, string buttons, params string[] transactions)
+        internal static Form1 Simulate(string mode, string buttons, params string[] transactions)
         {
             Form1 form = Create(mode, buttons, transactions);
             Gui.Press(form, "SIMULATE TILL THE END");

@@ -129,13 +129,7 @@ namespace Tsimul.Tests
         [Fact]
         public void NewSimulationDropsStateOfEarlierSimulations()
         {
-            Form1 form = Gui.Start();
-            Gui.Click(form, "toolButtonCreate2PL");
-            Gui.Click(form, "menuSimulNew");
-            Gui.Type(form, "menuSimulAddTransaction", "W(A)\nW(B)", "W(B)\nW(A)");
-            Gui.Click(form, "menuSimulReadTransactions");
-            Gui.Click(form, "menuSimulSimulate");
-            Gui.Press(form, "SIMULATE TILL THE END");
+            Form1 form = SimulationTests.Simulate("toolButtonCreate2PL", "", "W(A)\nW(B)", "W(B)\nW(A)");
             Gui.Click(form, "menuSimulExec");
             Gui.Press(form, "EXECUTE (Ctrl+X)", 6);
             Assert.Equal(2, Gui.Messages.Count(m => m == "Deadlock detected."));
