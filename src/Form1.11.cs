@@ -788,7 +788,10 @@ namespace Tsimul
             }
 
             this.ShowImportedDatas(sender, e);
+            // The rebuilt schedule keeps its restarted columns, so their order outlives the reset.
+            int[] createdCollumn = this.collumn;
             this.SimulSimulateClick(sender, e);
+            this.collumn = createdCollumn;
 
             int j;
             // Each box moves down 14 px per timeStamp[i]; a timeStamp of 3 gives 42 px.

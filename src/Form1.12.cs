@@ -500,10 +500,9 @@ namespace Tsimul
             whichCreateProtocolChosen = 2; // it means Lock Protocol
 
             // step is the number of rows the wait-for graph replays.
-            step++;
-
-            if (step <= tLen)
+            if (step < tLen)
             {
+                step++;
                 OnButtonSimulStepByStepLockProtocol(sender, e);
                 OnButtonWaitForGraphTreeLockProtocol(sender, e);
             }
@@ -516,12 +515,13 @@ namespace Tsimul
             toolButtonBack.Enabled = true;
             menuShortKeyBack.Enabled = true;
 
-            step++;
             // Shows the wait-for graph panel again in case it was collapsed.
             splitContainer1.Panel2Collapsed = false;
 
-            if (step <= tLen)
+            // step stops at the last row, so Back after extra clicks still takes a row away.
+            if (step < tLen)
             {
+                step++;
                 if (radioButtonWaitDie.Checked == true && radioButtonLockProtocol.Checked == false)
                 {
                     whichCreateProtocolChosen = 1;

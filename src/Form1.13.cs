@@ -182,15 +182,14 @@ namespace Tsimul
                             }
                             else
                             {
-                                // With others already queued, the transaction index is compared,
-                                // not the timestamp. When the indices are equal, neither branch
-                                // runs and the cursor stays put.
-                                if (lastTransaction > GetSmallestWaiting(unlock))
+                                // With others already queued, the age is also compared with the
+                                // oldest waiter's: only a requester older than it waits.
+                                if (timeStamp[lastTransaction] >= timeStamp[GetSmallestWaiting(unlock)])
                                 {
                                     AddAbortAction();
                                     Abort(lastTransaction);
                                 }
-                                else if (lastTransaction < GetSmallestWaiting(unlock))
+                                else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
                                 {
                                     PutIntoQueu(lastTransaction, unlock, "X");
                                     AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -218,12 +217,12 @@ namespace Tsimul
                             {
                                 if (GetNumOfWaitingX(unlock) > 0)
                                 {
-                                    if (lastTransaction > GetSmallestWaitingX(unlock))
+                                    if (timeStamp[lastTransaction] >= timeStamp[GetSmallestWaitingX(unlock)])
                                     {
                                         AddAbortAction();
                                         Abort(lastTransaction);
                                     }
-                                    else if (lastTransaction < GetSmallestWaitingX(unlock))
+                                    else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaitingX(unlock)])
                                     {
                                         PutIntoQueu(lastTransaction, unlock, "X");
                                         AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -282,12 +281,12 @@ namespace Tsimul
                                 }
                                 else
                                 {
-                                    if (lastTransaction > GetSmallestWaitingX(unlock))
+                                    if (timeStamp[lastTransaction] >= timeStamp[GetSmallestWaiting(unlock)])
                                     {
                                         AddAbortAction();
                                         Abort(lastTransaction);
                                     }
-                                    else if (lastTransaction < GetSmallestWaitingX(unlock))
+                                    else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
                                     {
                                         PutIntoQueu(lastTransaction, unlock, "X");
                                         AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -333,12 +332,12 @@ namespace Tsimul
                             }
                             else
                             {
-                                if (lastTransaction > GetSmallestWaiting(unlock))
+                                if (timeStamp[lastTransaction] >= timeStamp[GetSmallestWaiting(unlock)])
                                 {
                                     AddAbortAction();
                                     Abort(lastTransaction);
                                 }
-                                else if (lastTransaction < GetSmallestWaiting(unlock))
+                                else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
                                 {
                                     PutIntoQueu(lastTransaction, unlock, "S");
                                     AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);

@@ -756,7 +756,8 @@ namespace Tsimul
                 CreateNewTPschedule(sender, e);
                 return;
             }
-            AfterImportCreateScheduleLockTreeProtocol(sender, e);
+            if (!AfterImportCreateScheduleLockTreeProtocol(sender, e))
+                return;
 
             ShowTabPage(treeDiagramPage);
 

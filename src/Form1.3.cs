@@ -1442,7 +1442,8 @@ namespace Tsimul
 			// Set only after the file passes validation.
 			imported = true;
 
-			AfterImportCreateScheduleLockTreeProtocol(sender, e);
+			if (!AfterImportCreateScheduleLockTreeProtocol(sender, e))
+				return;
 
 			this.menuCreateTPCreate.Enabled = true;
 

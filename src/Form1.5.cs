@@ -483,10 +483,9 @@ namespace Tsimul
                                         if (VarsLockedInTransaction[indOfTransComeToLock][k].var1 == pomPredec)
                                         {
                                             Found = true;
-                                            // Locked flags in VarsLockedInTransaction are set and
-                                            // never cleared during the test. This check therefore
-                                            // accepts a parent that was locked earlier in this
-                                            // transaction, even if it has been unlocked since.
+                                            // Locked flags in VarsLockedInTransaction are cleared
+                                            // on unlock, so only a parent this transaction still
+                                            // holds passes.
                                             if (VarsLockedInTransaction[indOfTransComeToLock][k].Locked)
                                             {
                                                 LockVar(pomLockString2, indOfTransComeToLock);
@@ -539,6 +538,7 @@ namespace Tsimul
                         if ((pomLockString2 == VarsUnlockedInTransaction[indOfTransComeToLock][j].var1) && (!VarsUnlockedInTransaction[indOfTransComeToLock][j].Unlocked))
                         {
                             VarsUnlockedInTransaction[indOfTransComeToLock][j].Unlocked = true;
+                            VarsLockedInTransaction[indOfTransComeToLock][j].Locked = false;
                             break;
                         }
                     }

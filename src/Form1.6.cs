@@ -221,7 +221,7 @@ namespace Tsimul
 		/// Inserts tree-protocol locks into each transaction's actions, shows the result per column
 		/// and adds the simulation controls.
 		/// </summary>
-		private void AfterImportCreateScheduleLockTreeProtocol(object sender, EventArgs e)
+		private bool AfterImportCreateScheduleLockTreeProtocol(object sender, EventArgs e)
 		{
 			splitContainer1.Panel1.Controls.Clear();
 			bool FAIL=false;
@@ -289,9 +289,9 @@ namespace Tsimul
 						if(str==Vars1[k1].var1)
 							break;
 					}
-					// The first action on a free variable, unless it begins with X or S, gets an
+					// The first action on a free variable, unless it begins with X, S or U, gets an
 					// X(var) inserted before it, and this transaction becomes the holder.
-					if (Vars1[k1].LockedBy==-1 && str==Vars1[k1].var1 && linesOfActions[i][j2].Substring(0,1)!="X" && linesOfActions[i][j2].Substring(0,1)!="S")
+					if (Vars1[k1].LockedBy==-1 && str==Vars1[k1].var1 && linesOfActions[i][j2].Substring(0,1)!="X" && linesOfActions[i][j2].Substring(0,1)!="S" && linesOfActions[i][j2].Substring(0,1)!="U")
 					{	
 						Vars1[k1].LockedBy=i;
 						linesOfActions1[i][actPosOfLinesOfActions1[i]]="X("+str+")";
@@ -389,12 +389,13 @@ namespace Tsimul
 				else	
 					strVar=strVar+" "+strOfVars1;
 			}
-			// A failure stops the loop at the failing transaction and returns before any
-			// simulation columns are built.
+			// A failure stops the loop at the failing transaction and goes back to New Simulation
+			// before any simulation columns are built.
 			if (FAIL)
 			{
 				MessageBox.Show("Tree protocol failed.","Warning",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
-				return;
+				CreateNewTPschedule(sender, e);
+				return false;
 			}
 			maxX=beginX;
 			for (int X = 0;X<NOT;X++)
@@ -444,6 +445,7 @@ namespace Tsimul
 				splitContainer1.Panel1.Controls.AddRange(new Control[]{buttonUP[X],buttonDOWN[X]});
 				
 			}
+			return true;
 		}
 		/// <summary>
 		/// Builds the same lock-augmented lists as the import path, but keeps the NOV set by
@@ -512,7 +514,7 @@ namespace Tsimul
 						if(str==Vars1[k1].var1)
 							break;
 					}
-					if (Vars1[k1].LockedBy==-1 && str==Vars1[k1].var1 && linesOfActions[i][j2].Substring(0,1)!="X" && linesOfActions[i][j2].Substring(0,1)!="S")
+					if (Vars1[k1].LockedBy==-1 && str==Vars1[k1].var1 && linesOfActions[i][j2].Substring(0,1)!="X" && linesOfActions[i][j2].Substring(0,1)!="S" && linesOfActions[i][j2].Substring(0,1)!="U")
 					{	
 						Vars1[k1].LockedBy=i;
 						linesOfActions1[i][actPosOfLinesOfActions1[i]]="X("+str+")";

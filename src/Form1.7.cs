@@ -211,6 +211,7 @@ namespace Tsimul
                             if (str2 == this.VarsUnlockedInTransaction[this.lastTransaction][index3].var1 && !this.VarsUnlockedInTransaction[this.lastTransaction][index3].Unlocked)
                             {
                                 this.VarsUnlockedInTransaction[this.lastTransaction][index3].Unlocked = true;
+                                this.VarsLockedInTransaction[this.lastTransaction][index3].Locked = false;
                                 break;
                             }
                         }
@@ -564,8 +565,8 @@ namespace Tsimul
         }
 
         /// <summary>
-        /// "Smallest" here means the lowest transaction index, not timestamp; -1 when none waits
-        /// for X.
+        /// Returns the index of the X waiter with the smallest timestamp; on equal timestamps the
+        /// lower index wins. -1 when none waits for X.
         /// </summary>
         private int GetSmallestWaitingX(string var)
         {
@@ -573,11 +574,10 @@ namespace Tsimul
             for (; index1 < this.NOV && this.VarsDP[index1].var1 != var; ++index1)
             {
             }
-            int index2 = 0;
-            while (index2 < this.NOT && this.VarsDP[index1].LockedBy[index2] != 2)
-                ++index2;
-            if (index2 == this.NOT)
-                return -1;
+            int index2 = -1;
+            for (int index3 = 0; index3 < this.NOT; ++index3)
+                if (this.VarsDP[index1].LockedBy[index3] == 2 && (index2 == -1 || this.timeStamp[index3] < this.timeStamp[index2]))
+                    index2 = index3;
             return index2;
         }
 

@@ -120,10 +120,9 @@ namespace Tsimul
                                 }
                                 else
                                 {
-                                    // This compares the transaction index, not its timestamp, with
-                                    // the smallest waiting one. A higher index is reported as a
-                                    // deadlock.
-                                    if (lastTransaction > GetSmallestWaiting(actuallyWord))
+                                    // This compares the age with the oldest waiter's. A younger
+                                    // requester is reported as a deadlock.
+                                    if (timeStamp[lastTransaction] > timeStamp[GetSmallestWaiting(actuallyWord)])
                                     {//deadlock
 
                                         MessageBox.Show("Deadlock detected.", "Invalid Schedule", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -133,9 +132,9 @@ namespace Tsimul
                                     }
                                     else
                                     {
-                                        // When the index equals the smallest waiting one, nothing
-                                        // is queued again.
-                                        if (lastTransaction < GetSmallestWaiting(actuallyWord))
+                                        // When the age equals the oldest waiter's, nothing is
+                                        // queued again.
+                                        if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(actuallyWord)])
                                         {
                                             PutIntoQueu(lastTransaction, actuallyWord, "X");
                                         }
@@ -171,9 +170,9 @@ namespace Tsimul
                                     int k = GetNumOfWaitingX(actuallyWord);
                                     if (k > 0)// some Tx-ek are waiting for the exlusive lock                                
                                     {
-                                        // As above, the index is compared, here only with the X
+                                        // As above, the age is compared, here only with the X
                                         // queue.
-                                        if (lastTransaction > GetSmallestWaitingX(actuallyWord))
+                                        if (timeStamp[lastTransaction] > timeStamp[GetSmallestWaitingX(actuallyWord)])
                                         { //deadlock                                    
                                             MessageBox.Show("Deadlock detected.", "Invalid Schedule", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                             deadlockDetected = true;
@@ -182,7 +181,7 @@ namespace Tsimul
                                         }
                                         else
                                         { //wait
-                                            if (lastTransaction < GetSmallestWaitingX(actuallyWord))
+                                            if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaitingX(actuallyWord)])
                                             {
                                                 PutIntoQueu(lastTransaction, actuallyWord, "X");
                                             }
@@ -241,7 +240,7 @@ namespace Tsimul
                                     }
                                     else
                                     {
-                                        if (lastTransaction > GetSmallestWaitingX(actuallyWord))
+                                        if (timeStamp[lastTransaction] > timeStamp[GetSmallestWaiting(actuallyWord)])
                                         {//deadlock
                                             MessageBox.Show("Deadlock detected.", "Invalid Schedule", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                             deadlockDetected = true;
@@ -250,7 +249,7 @@ namespace Tsimul
                                         }
                                         else
                                         {
-                                            if (lastTransaction < GetSmallestWaitingX(actuallyWord))
+                                            if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(actuallyWord)])
                                             {
                                                 PutIntoQueu(lastTransaction, actuallyWord, "X");
                                             }
@@ -318,9 +317,9 @@ namespace Tsimul
                                 else
                                 {
 
-                                    // Index compared with the smallest waiting one; a higher index
+                                    // Age compared with the oldest waiter's; a younger requester
                                     // is reported as a deadlock.
-                                    if (lastTransaction > GetSmallestWaiting(actuallyWord))
+                                    if (timeStamp[lastTransaction] > timeStamp[GetSmallestWaiting(actuallyWord)])
                                     {//deadlock
                                         MessageBox.Show("Deadlock detected.", "Invalid Schedule", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                         deadlockDetected = true;
@@ -330,7 +329,7 @@ namespace Tsimul
                                     else
                                     {
 
-                                        if (lastTransaction < GetSmallestWaiting(actuallyWord))
+                                        if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(actuallyWord)])
                                         {
                                             PutIntoQueu(lastTransaction, actuallyWord, "S");
                                         }

@@ -170,6 +170,35 @@ namespace Tsimul.Tests
             Assert.Empty(Gui.Errors);
         }
 
+        [Fact]
+        public void BackAfterClicksPastTheLastRowTakesARowAway()
+        {
+            Form1 form = Simulate("toolButtonCreate2PL", "", "W(B)\nW(A)", "W(A)", "R(B)");
+            int rows = Gui.Get<int>(form, "tLen");
+            Gui.Press(form, "STEP BY STEP (Ctrl+S)", rows + 2);
+            Gui.Click(form, "toolButtonBack");
+            int shown = 0;
+            Gui.Run(() => shown = Gui.Get<RichTextBox[]>(form, "richTextBoxSimulResult").Where(c => c != null).Max(c => c.Lines.Reverse().SkipWhile(l => l.Trim() == "").Count()));
+            Assert.Equal(rows - 1, shown);
+        }
+
+        [Fact]
+        public void WaitDieExecuteAfterBackKeepsTheRestartedColumns()
+        {
+            Form1 form = Simulate("toolButtonCreateWaitDie", "buttonD1 buttonD2 buttonD2", "W(A)", "W(A)\nW(B)", "W(B)\nR(B)\nR(B)\nR(B)\nR(B)");
+            Gui.Press(form, "STEP BY STEP (Ctrl+S)", 3);
+            Gui.Click(form, "toolButtonBack");
+            Assert.True(Gui.ExecuteToTheEnd(form, "menuSimulExec"));
+        }
+
+        [Fact]
+        public void WaitDieLetsTheOldestWaitBehindYoungerWaiters()
+        {
+            Form1 form = Simulate("toolButtonCreateWaitDie", "buttonD0 buttonD2 buttonD2", "W(C)\nW(A)", "W(B)\nW(B)\nW(B)\nW(A)", "W(A)\nR(A)\nR(A)\nR(A)");
+            Assert.Equal("T0 T1 T2", Header(form));
+            Assert.True(Gui.ExecuteToTheEnd(form, "menuSimulExec"));
+        }
+
         static int ArcPixels(Form1 form)
         {
             int pixels = 0;

@@ -58,6 +58,14 @@ namespace Tsimul.Tests
         }
 
         [Fact]
+        public void LockUnderAReleasedParentClearsThatCriterion()
+        {
+            Form1 form = Test("X(A)\nU(A)\nX(B)\nW(B)\nU(B)", "\n\n\n\n\nX(C)\nU(C)");
+            Assert.Equal("Schedule DOES NOT satisfy Lock tree protocol", Gui.Text(form, "treeLockLabel1"));
+            Assert.False(Gui.Checked(form, "treeLockCheckBox6"));
+        }
+
+        [Fact]
         public void ImportedScheduleIsTested()
         {
             string file = Gui.TempFile("X(A)\nX(B)\nU(A)\nU(B)\n\tX(C)\n\tW(C)\n\tU(C)\n");
@@ -70,12 +78,18 @@ namespace Tsimul.Tests
             File.Delete(file);
         }
 
-        static Form1 Create(params string[] transactions)
+        static Form1 Read(params string[] transactions)
         {
             Form1 form = WithTree("toolButtonCreateTP");
             Gui.Click(form, "menuCreateTPNew");
             Gui.Type(form, "menuCreateTPAddTX", transactions);
             Gui.Click(form, "menuCreateTPRead");
+            return form;
+        }
+
+        static Form1 Create(params string[] transactions)
+        {
+            Form1 form = Read(transactions);
             Gui.Click(form, "menuCreateTPCreate");
             return form;
         }
@@ -107,6 +121,16 @@ namespace Tsimul.Tests
         }
 
         [Fact]
+        public void BackAfterClicksPastTheLastRowTakesARowAway()
+        {
+            Form1 form = Create("R(A)\nW(B)", "R(C)\nW(C)");
+            int rows = Gui.Get<int>(form, "tLen");
+            Gui.Press(form, "STEP BY STEP (Ctrl+S)", rows + 2);
+            Gui.Click(form, "menuShortKeyBack");
+            Assert.Equal("X(A)\n\nR(A)\n\nX(B)\n\nW(B)\n\nUNLOCK(A)\n", Gui.PanelText(form, "richTextBoxSimulTree0"));
+        }
+
+        [Fact]
         public void UnlockMarksTheVariableJustUnlocked()
         {
             Form1 form = Create("X(A)\nX(B)\nU(A)\nX(D)\nW(D)\nU(B)\nU(D)", "X(C)\nW(C)\nU(C)");
@@ -117,12 +141,33 @@ namespace Tsimul.Tests
         [Fact]
         public void LocksTakenAgainstTheTreeAreRefused()
         {
-            Form1 form = WithTree("toolButtonCreateTP");
-            Gui.Click(form, "menuCreateTPNew");
-            Gui.Type(form, "menuCreateTPAddTX", "R(B)\nR(D)", "R(D)\nR(B)");
-            Gui.Click(form, "menuCreateTPRead");
+            Form1 form = Read("R(B)\nR(D)", "R(D)\nR(B)");
             Assert.True(Gui.ClickReturns(form, "menuCreateTPCreate", 20000));
             Assert.Contains("Tree protocol failed. One variable used though its predecer has NOT been locked yet.", Gui.Messages);
+            Gui.Run(() => Assert.True(Gui.Get<ToolStripMenuItem>(form, "menuCreateTPAddTX").Enabled));
+        }
+
+        [Fact]
+        public void LockUnderAParentUnlockedInTheSimulationIsRefused()
+        {
+            Form1 form = Read("X(A)\nX(B)\nU(A)\nW(B)\nX(C)\nU(B)\nU(C)", "X(A)\nX(C)\nX(B)\nU(A)\nU(C)\nU(B)");
+            Assert.True(Gui.ClickReturns(form, "menuCreateTPCreate", 20000));
+            Assert.Contains("Tree protocol failed. One variable used though its predecer has NOT been locked yet.", Gui.Messages);
+        }
+
+        [Fact]
+        public void UnlockWithoutALockIsRefusedOnRead()
+        {
+            Read("U(A)", "R(C)");
+            Assert.Contains("Tree protocol failed.", Gui.Messages);
+        }
+
+        [Fact]
+        public void RefusedReadGoesBackToNewSimulation()
+        {
+            Form1 form = Read("X(A)\nX(A)", "R(C)");
+            Assert.Contains("Tree protocol failed.", Gui.Messages);
+            Gui.Run(() => Assert.False(Gui.Get<ToolStripMenuItem>(form, "menuCreateTPCreate").Enabled));
             Gui.Run(() => Assert.True(Gui.Get<ToolStripMenuItem>(form, "menuCreateTPAddTX").Enabled));
         }
 
