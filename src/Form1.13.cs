@@ -189,7 +189,7 @@ namespace Tsimul
                                     AddAbortAction();
                                     Abort(lastTransaction);
                                 }
-                                else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
+                                else
                                 {
                                     PutIntoQueu(lastTransaction, unlock, "X");
                                     AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -222,7 +222,7 @@ namespace Tsimul
                                         AddAbortAction();
                                         Abort(lastTransaction);
                                     }
-                                    else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaitingX(unlock)])
+                                    else
                                     {
                                         PutIntoQueu(lastTransaction, unlock, "X");
                                         AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -286,7 +286,7 @@ namespace Tsimul
                                         AddAbortAction();
                                         Abort(lastTransaction);
                                     }
-                                    else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
+                                    else
                                     {
                                         PutIntoQueu(lastTransaction, unlock, "X");
                                         AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
@@ -337,7 +337,7 @@ namespace Tsimul
                                     AddAbortAction();
                                     Abort(lastTransaction);
                                 }
-                                else if (timeStamp[lastTransaction] < timeStamp[GetSmallestWaiting(unlock)])
+                                else
                                 {
                                     PutIntoQueu(lastTransaction, unlock, "S");
                                     AddAction(linesOfActions2[lastTransaction][actPosOfLinesOfActions1[lastTransaction]].action);
