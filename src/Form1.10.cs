@@ -174,7 +174,7 @@ private void OnButtonExecuteTreeLockProtocolClick(
                     //Stimmt meine Vermutung?: Hier wird ein Slock angefordert, wenn 1. TX noch verwaltet wird, -> 1 steht für Slock bzw. 2 steht für Xlock
                     if (TXtable[lastTransaction].WaitStatus == true) {
                         //sperre von slock_unlock verschoben!!
-                        if (VarsDP[j].LockedBy[k] == 0) {
+                        if (VarsDP[j].LockedBy[lastTransaction] == 0) {
                             int q;
                             for (q = 0; q < NOV && VarsDP[q].var1 != val; q++);
                             try {
@@ -188,7 +188,7 @@ private void OnButtonExecuteTreeLockProtocolClick(
                             for (; p < NOV && TXtable[lastTransaction].LockedVars[p].Var != val; p++);
                             objGraphics.DrawString("S",f,b,lockedVarsPoint[lastTransaction][p]);
                         } else
-                            if (VarsDP[j].LockedBy[k] == 2) {
+                            if (VarsDP[j].LockedBy[lastTransaction] == 2) {
                                 int q;
                                 for (q = 0; q < NOV && VarsDP[q].var1 != val; q++);
                                 int p= 0;
@@ -203,7 +203,7 @@ private void OnButtonExecuteTreeLockProtocolClick(
                                 LockVarDP(var,"X",lastTransaction);
                                 objGraphics.DrawString("X",f,b,lockTypePoint[q]);
                                 objGraphics.DrawString("X",f,b,lockedVarsPoint[lastTransaction][p]);
-                            } // end if (VarsDP[j].LockedBy[k] == 2)
+                            } // end if (VarsDP[j].LockedBy[lastTransaction] == 2)
                         // The waiting flag is cleared even when the lock state is neither 0 nor 2.
                         // In that case nothing is granted.
                         TXtable[lastTransaction].WaitStatus = false;   //Merkt sich der Wektor das ein S_Lock schon wartet!?
@@ -214,13 +214,16 @@ private void OnButtonExecuteTreeLockProtocolClick(
         } //end Scheduler checks every line... 
         // The previous row returns to the executed colour and the current row is marked. This only
         // happens for steps that did not stop on a deadlock.
-        if(actualPositionOfExecute > 0) {
-            //Tsimul: <-- vorhergende Zeile ist grün 
-            TXexecuteLines[actualPositionOfExecute-1].BackColor = System.Drawing.Color.Lavender;
+        if( actualPositionOfExecute < tLen ) {
+            if(actualPositionOfExecute > 0) {
+                //Tsimul: <-- vorhergende Zeile ist grün 
+                TXexecuteLines[actualPositionOfExecute-1].BackColor = System.Drawing.Color.Lavender;
+            }
+            TXexecuteLines[actualPositionOfExecute].BackColor = System.Drawing.Color.LightSteelBlue;
         }
-        TXexecuteLines[actualPositionOfExecute].BackColor = System.Drawing.Color.LightSteelBlue;
-        // The position stops at the last row, so TXexecuteLines is never indexed past tLen-1.
-        if( actualPositionOfExecute < tLen-1 )
+        // After the last row the position moves past it, so later clicks run no row again and
+        // TXexecuteLines is never indexed past tLen-1.
+        if( actualPositionOfExecute < tLen )
             actualPositionOfExecute++;
         // The process tab is brought to the front so the drawing just done is visible.
         paintTab.SelectedTab = processPage;
@@ -501,7 +504,7 @@ private void OnButtonExecuteClick(object sender,
                 //Schreibe oder lese Operator wird durchgeführt und ausgegeben. Benutze rechte (X lock)oder einfach (S lock)
                 if (TXtable[lastTransaction].WaitStatus == true) {
                     //sperre von slock_unlock verschoben!!
-                    if (VarsDP[j].LockedBy[k] == 0) {
+                    if (VarsDP[j].LockedBy[lastTransaction] == 0) {
                         int q;
                         for (q = 0; q < NOV && VarsDP[q].var1 != val; q++);
                         try {
@@ -514,7 +517,7 @@ private void OnButtonExecuteClick(object sender,
                         int p = 0;
                         for (; p < NOV && TXtable[lastTransaction].LockedVars[p].Var != val; p++);
                         objGraphics.DrawString("S",f,b,lockedVarsPoint[lastTransaction][p]);
-                    } else if (VarsDP[j].LockedBy[k] == 2) {
+                    } else if (VarsDP[j].LockedBy[lastTransaction] == 2) {
                         int q;
                         for (q = 0; q < NOV && VarsDP[q].var1 != val; q++);
                         int p= 0;
@@ -527,7 +530,7 @@ private void OnButtonExecuteClick(object sender,
                         LockVarDP(var,"X",lastTransaction);
                         objGraphics.DrawString("X",f,b,lockTypePoint[q]);
                         objGraphics.DrawString("X",f,b,lockedVarsPoint[lastTransaction][p]);
-                    } //end else if (VarsDP[j].LockedBy[k] == 2)		
+                    } //end else if (VarsDP[j].LockedBy[lastTransaction] == 2)		
                     // The waiting flag is cleared even when the lock state matched neither case.
                     // In that case nothing is granted.
                     TXtable[lastTransaction].WaitStatus = false;
@@ -537,11 +540,14 @@ private void OnButtonExecuteClick(object sender,
         } //end Scheduler not finish
         // The previous row returns to the executed colour and the current row is marked. This is
         // skipped when a deadlock returned earlier.
-        if(actualPositionOfExecute > 0)
-            TXexecuteLines[actualPositionOfExecute-1].BackColor = System.Drawing.Color.Lavender;
-        TXexecuteLines[actualPositionOfExecute].BackColor = System.Drawing.Color.LightSteelBlue;
-        // The position stops at the last row, so TXexecuteLines is never indexed past tLen-1.
-        if( actualPositionOfExecute < tLen-1 )
+        if( actualPositionOfExecute < tLen ) {
+            if(actualPositionOfExecute > 0)
+                TXexecuteLines[actualPositionOfExecute-1].BackColor = System.Drawing.Color.Lavender;
+            TXexecuteLines[actualPositionOfExecute].BackColor = System.Drawing.Color.LightSteelBlue;
+        }
+        // After the last row the position moves past it, so later clicks run no row again and
+        // TXexecuteLines is never indexed past tLen-1.
+        if( actualPositionOfExecute < tLen )
             actualPositionOfExecute++;
         paintTab.SelectedTab = processPage;
         processPage.Invalidate();		// allow Tab to be updated?

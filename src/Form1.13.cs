@@ -27,8 +27,9 @@ namespace Tsimul
             // current transaction.
             smallestHolding = -1;
             int h;
-            // Resets every transaction's cursor and end flag, so a new run starts each one at its
-            // first action.
+            // Resets every transaction's cursor and end flag, and the row count, so a new run
+            // starts each one at its first action.
+            finalNumOfRows = 1;
             for (h = 0; h < NOT; h++)
             {
                 actPosOfLinesOfActions1[h] = 0;
@@ -431,11 +432,11 @@ namespace Tsimul
                     // cleared after that.
                     if (TXtable[lastTransaction].WaitStatus == true)
                     {
-                        if (VarsDP[i2].LockedBy[var2] == 0)
+                        if (VarsDP[i2].LockedBy[lastTransaction] == 0)
                         {
                             LockVarDP(var, "S", lastTransaction);
                         }
-                        else if (VarsDP[i2].LockedBy[var2] == 2)
+                        else if (VarsDP[i2].LockedBy[lastTransaction] == 2)
                         {
                             LockVarDP(var, "X", lastTransaction);
                         }
@@ -472,7 +473,7 @@ namespace Tsimul
             // Placed directly below the 20-pixel header.
             richTextBox2[1].Location = new System.Drawing.Point(0, fixingX);
 
-            TXnames[0].Text.TrimEnd();
+            TXnames[0].Text = TXnames[0].Text.TrimEnd();
             TXnames[0].Size = new System.Drawing.Size(x, fixingX);
             TXnames[0].Dock = DockStyle.Top;
             TXnames[0].ScrollBars = RichTextBoxScrollBars.None;

@@ -478,6 +478,9 @@ namespace Tsimul
             //jinak se jede na plno
             else
             {
+                // Every column is kept, so the copies need one slot per column.
+                linesOfActionsDPtemp = new string[numOfColl][];
+                numOfLinesDPtemp = new int[numOfColl];
                 for (int i = 0; i < numOfColl; i++)
                 {
                     linesOfActionsDPtemp[i] = new string[numOfLinesDP[i]];

@@ -280,7 +280,6 @@ namespace Tsimul
         {
             Graphics objGraphics = e.Graphics;
             objGraphics.DrawImage(memoryBitmap, 0, 0, memoryBitmap.Width, memoryBitmap.Height);
-            objGraphics.Dispose();
         }               // End of PaintFromMemoryWaitFor
 
         /// <summary>
@@ -294,7 +293,6 @@ namespace Tsimul
             if (!scheduleTestWithLocks)
             {
                 objGraphics.DrawImage(memoryBitmap, 0, 0, memoryBitmap.Width, memoryBitmap.Height);
-                objGraphics.Dispose();
             }
         }                // End of PaintFromMemory
 
@@ -417,9 +415,11 @@ namespace Tsimul
                 objGraphics.DrawIcon(icon, Rect);
                 points = new Point(X + icon.Width / 2, Y - icon.Height / 2);
             }
-            // This is the same array as matrix, not a copy. Clearing an entry below changes matrix
-            // itself, so after painting, a two-way pair keeps only its i-to-j entry.
-            int[][] matrixCopy = matrix;
+            // A copy of matrix: clearing an entry below must leave the two-way pairs of matrix
+            // itself as they are.
+            int[][] matrixCopy = new int[NOT][];
+            for (int i = 0; i < NOT; i++)
+                matrixCopy[i] = (int[])matrix[i].Clone();
 
             Point[] pointArray;
             Point[] pointArray1;
@@ -534,7 +534,7 @@ namespace Tsimul
                 MessageBox.Show("Invalid file name", "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return;
             }
-            memoryBitmap.Save(fileName);
+            memoryBitmap.Save(fileName, System.Drawing.Imaging.ImageFormat.Jpeg);
             MessageBox.Show("The serialization graph was saved to '" + fileName + "'", "Graph saved", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }               // End of OnExportGraphClick
 

@@ -224,8 +224,9 @@ namespace Tsimul
 
             for (i = 0; i < NOTV; i++)
             {
-                // The "00" mask limits each start value to at most two digits, 0 to 99.
-                varsSimul[i] = int.Parse(textBoxStartValue[i].Text);
+                // The "00" mask limits each start value to at most two digits, 0 to 99; a cleared
+                // box starts at 0.
+                int.TryParse(textBoxStartValue[i].Text, out varsSimul[i]);
             }
                 
 

@@ -15,7 +15,6 @@ namespace Tsimul
             if (scheduleTestWithLocks)
             {
                 objGraphics.DrawImage(memoryBitmap, 0, 0, memoryBitmap.Width, memoryBitmap.Height);
-                objGraphics.Dispose();
             }
         }               // End of LockProtocolPaintFromMemory
 

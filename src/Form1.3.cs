@@ -87,17 +87,18 @@ namespace Tsimul
 					break;
 				bool LastTranInProtocol = false;
 
+				// Only an open transaction that is not yet due can still be chosen later: every
+				// open one that is due is blocked here.
 				for (int i = 0; i < NOT; i++)
-					if (endOfTransaction[i] == false)
+					if (endOfTransaction[i] == false && actualScheduleLine < timeStamp[i])
 					{
 						LastTranInProtocol = true;
 						break;
 					}
-				// Every transaction has ended, so -1 is returned.
+				// Every transaction has ended or is blocked for good, so -1 is returned.
 				if (!LastTranInProtocol)
 					break;
-				// Some started transactions are still open but all are blocked or not yet due.
-				// Time advances and the search repeats.
+				// Some open transactions are not yet due. Time advances and the search repeats.
 				actualScheduleLine++;
 			}
 			return retV;
@@ -148,8 +149,10 @@ namespace Tsimul
 				}
 				bool LastTranInProtocol = false;
 				
+				// As in EndLockProtocol, only an open transaction that is not yet due keeps the
+				// search going.
 				for (int i = 0; i < NOT; i++ )
-					if (endOfTransaction[i] == false)
+					if (endOfTransaction[i] == false && actualScheduleLine < timeStamp[i])
 					{
 						LastTranInProtocol = true;
 						break;
@@ -1365,6 +1368,7 @@ namespace Tsimul
 						else
 						{
 							MessageBox.Show("Invalid file imported.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+							sr.Close();
 							
 							//like 'new' but this is different scheduleTestClicked and scheduleTPcreateClicked...
 							CreateNewTPschedule(sender, e);
@@ -1374,6 +1378,7 @@ namespace Tsimul
 					catch
 					{
 						MessageBox.Show("Invalid file imported.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						sr.Close();
 						
 						//like 'new' but this is different scheduleTestClicked and scheduleTPcreateClicked...
 						CreateNewTPschedule(sender, e);

@@ -553,6 +553,7 @@ namespace Tsimul
                 }
                 else if (pomLockString.StartsWith("X") && (IsLocked(pomLockString2) != -1))
                 {
+                    treeLockSerTestResult = "wants to lock something locked by others";
                     treeLockCheckBox2.Checked = false;
                     treeLockLabel1.Text = "Schedule DOES NOT satisfy Lock tree protocol";
                     result = false;
@@ -616,7 +617,9 @@ namespace Tsimul
 
         private void OnCreateScheduleLockProtocol(object sender, EventArgs e)
         {
-            // Every transaction starts again from its first action, and none is marked ended.
+            // Every transaction starts again from its first action, none is marked ended, and the
+            // row count starts afresh.
+            finalNumOfRows = 1;
             for (int i = 0; i < NOT; i++)
             {
                 actPosOfLinesOfActions1[i] = 0;
@@ -819,7 +822,7 @@ namespace Tsimul
                 TXnames[0].AppendText("T" + i.ToString());
                 TXnames[0].AppendText("\t\t\t");
             }
-            TXnames[0].Text.TrimEnd(new char[] { });
+            TXnames[0].Text = TXnames[0].Text.TrimEnd(new char[] { });
             TXnames[0].Size = new Size(WidthOfFinalScheduleForm, HeightRichTextBox0);
             TXnames[0].Dock = DockStyle.Top;
             TXnames[0].ScrollBars = RichTextBoxScrollBars.None;

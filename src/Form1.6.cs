@@ -14,8 +14,9 @@ namespace Tsimul
 		private void OnCreateScheduleClick(object sender, EventArgs e)
 		{
 			int i;
-			// Positions and end flags start fresh, so the schedule can be rebuilt from the first
-			// action of every transaction.
+			// Positions, end flags and the row count start fresh, so the schedule can be rebuilt
+			// from the first action of every transaction.
+			finalNumOfRows=1;
 			for (i=0;i<NOT;i++)
 			{
 				actPosOfLinesOfActions1[i]=0;
@@ -174,7 +175,7 @@ namespace Tsimul
 				TXnames[0].AppendText("T"+i);
 				TXnames[0].AppendText("\t\t\t");
 			}
-			TXnames[0].Text.TrimEnd();
+			TXnames[0].Text = TXnames[0].Text.TrimEnd();
 
 			TXnames[0].Size = new System.Drawing.Size(frmWidth, txHeight);
 			TXnames[0].Dock=DockStyle.Top;
@@ -262,8 +263,8 @@ namespace Tsimul
 			for (int i=0;i<NOT;i++)
 			{
 				actPosOfLinesOfActions1[i]=0;
-				// Unlike After, NOV is reset per transaction here, so Vars1 covers only the first
-				// NOV names of variables1.
+				// Unlike After, NOV is reset per transaction here: GetNumOfVars leaves this
+				// transaction's own names in variables1, and Vars1 covers them.
 				NOV=GetNumOfVars(i);
 				Vars1 = new Var1[NOV];
 				int m;

@@ -273,7 +273,7 @@ namespace Tsimul
                     this.TXnames[0].AppendText("T" + index3);
                     this.TXnames[0].AppendText("\t\t\t");
                 }
-                this.TXnames[0].Text.TrimEnd();
+                this.TXnames[0].Text = this.TXnames[0].Text.TrimEnd();
                 this.TXnames[0].Size = new Size(num1, num2);
                 this.TXnames[0].Dock = DockStyle.Top;
                 this.TXnames[0].ScrollBars = RichTextBoxScrollBars.None;
@@ -740,7 +740,7 @@ namespace Tsimul
                     catch
                     {
                     }
-                    this.VarsDP[index2].LockedBy[smallestWaiting] = -1;
+                    this.VarsDP[index2].LockedBy[smallestWaiting] = 1;
                     return;
                 }
                 // Upgrade case: exactly one lock is left and it is the waiter's own S lock.
@@ -794,10 +794,10 @@ namespace Tsimul
                             }
                             this.objGraphics.DrawString("S", this.f, this.b, (PointF)this.lockTypePoint[index4]);
                             int index5 = 0;
-                            for (; index5 < this.NOV && this.TXtable[smallestWaiting].LockedVars[index5].Var != var; ++index5)
+                            for (; index5 < this.NOV && this.TXtable[index3].LockedVars[index5].Var != var; ++index5)
                             {
                             }
-                            this.objGraphics.DrawString("S", this.f, this.b, (PointF)this.lockedVarsPoint[smallestWaiting][index5]);
+                            this.objGraphics.DrawString("S", this.f, this.b, (PointF)this.lockedVarsPoint[index3][index5]);
                         }
                         catch
                         {

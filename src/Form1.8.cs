@@ -606,11 +606,11 @@ namespace Tsimul
 					
 					if (TXtable[lastTransaction].WaitStatus)
 					{
-						if (VarsDP[d].LockedBy[g] == 0)
+						if (VarsDP[d].LockedBy[lastTransaction] == 0)
 						{
 							LockVarDP(p1, "S", lastTransaction);
 						}
-						else if (VarsDP[d].LockedBy[g] == 2)
+						else if (VarsDP[d].LockedBy[lastTransaction] == 2)
 						{
 							LockVarDP(p1, "X", lastTransaction);
 						}

@@ -441,6 +441,9 @@ namespace Tsimul
             }
             else
             {
+                // Every TX is kept, so the copies need one slot per TX.
+                linesOfActionsDPtemp = new string[NOT][];
+                numOfLinesDPtemp = new int[NOT];
                 for (int n = 0; n < NOT; n++)
                 {
                     linesOfActionsDPtemp[n] = new string[numOfLinesDP[n]];
@@ -772,8 +775,6 @@ namespace Tsimul
         {
             Graphics objDc = e.Graphics;
             objDc.DrawImage(executeMemoryBitmap, 0, 0, executeMemoryBitmap.Width, executeMemoryBitmap.Height);            
-
-            objDc.Dispose();
         }       
         /// <summary>
         /// Resets executeMemoryBitmap to the WhiteSmoke background and hides serialGraphGroupBox

@@ -421,7 +421,7 @@ namespace Tsimul
                         {
                             // A LockedBy value of 0 resumes with a shared lock and 2 with an
                             // exclusive one.
-                            if (VarsDP[k].LockedBy[p] == 0)
+                            if (VarsDP[k].LockedBy[lastTransaction] == 0)
                             {
                                 int l = 0;
                                 for (; l < NOV && VarsDP[l].var1 != actuallyWord; l++) ;
@@ -441,7 +441,7 @@ namespace Tsimul
                                 objGraphics.DrawString("S", f, b, (PointF)lockedVarsPoint[lastTransaction][n]);
 
                             }
-                            else if (VarsDP[k].LockedBy[p] == 2)
+                            else if (VarsDP[k].LockedBy[lastTransaction] == 2)
                             {
                                 int l = 0;
                                 for (; l < NOV && VarsDP[l].var1 != actuallyWord; l++) ;
@@ -477,9 +477,9 @@ namespace Tsimul
                 TXexecuteLines[actualPositionOfExecute].BackColor = Color.LightSteelBlue;
             }
 
-            // The position never passes maxDPlength - 1, which keeps the TXexecuteLines index in
-            // range.
-            if (actualPositionOfExecute < maxDPlength - 1)
+            // After the last row the position moves past it, so later clicks run no row again;
+            // TXexecuteLines is only indexed inside the check above.
+            if (actualPositionOfExecute < maxDPlength)
             {
                 actualPositionOfExecute++;
             }
@@ -825,6 +825,7 @@ namespace Tsimul
                         {
                             MessageBox.Show("Invalid file imported.", "Error",
                                    MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                            sr.Close();
                             SimulNewClick(sender, e);
                             return;
                         }
@@ -833,6 +834,7 @@ namespace Tsimul
                     {
                         MessageBox.Show("Invalid file imported.", "Error",
                                    MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        sr.Close();
                         SimulNewClick(sender, e);
                         return;
                     }

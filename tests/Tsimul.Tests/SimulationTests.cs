@@ -224,6 +224,35 @@ namespace Tsimul.Tests
             Assert.True(ArcPixels(form) > before);
         }
 
+        /// <summary>Pixels of the execute view's lock table cell of this transaction and variable drawn in blue.</summary>
+        static int LockMarkPixels(Form1 form, int transaction, string variable)
+        {
+            int pixels = 0;
+            Gui.Run(() =>
+            {
+                object tx = Gui.Get<System.Array>(form, "TXtable").GetValue(transaction);
+                System.Array lockedVars = (System.Array)tx.GetType().GetField("LockedVars").GetValue(tx);
+                int slot = Enumerable.Range(0, lockedVars.Length).First(j => (string)lockedVars.GetValue(j).GetType().GetField("Var").GetValue(lockedVars.GetValue(j)) == variable);
+                Point cell = Gui.Get<Point[][]>(form, "lockedVarsPoint")[transaction][slot];
+                Bitmap view = Gui.Get<Bitmap>(form, "executeMemoryBitmap");
+                for (int x = cell.X; x < cell.X + 15; x++)
+                    for (int y = cell.Y; y < cell.Y + 15; y++)
+                        if (view.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb()) pixels++;
+            });
+            return pixels;
+        }
+
+        [Fact]
+        public void WaitDieExecuteMarksEverySharedLockGrantedAtAnUnlock()
+        {
+            Form1 form = Simulate("toolButtonCreateWaitDie", "buttonD0 buttonD2 buttonD2", "R(C)\nR(C)\nR(A)", "R(C)\nR(C)\nR(C)\nR(C)\nR(A)", "W(A)\nW(A)\nW(A)\nW(A)\nW(A)\nW(A)\nW(A)\nW(A)");
+            Assert.Equal(new[] { "X(A)", "S(A)", "S(A)", "UNLOCK(A)" }, Schedule(form).Where(a => a.EndsWith("(A)") && !a.StartsWith("W") && !a.StartsWith("R")).Take(4));
+            Gui.Click(form, "menuSimulExec");
+            Gui.Press(form, "EXECUTE (Ctrl+X)", 20);
+            Assert.True(LockMarkPixels(form, 0, "A") > 0);
+            Assert.True(LockMarkPixels(form, 1, "A") > 0);
+        }
+
         [Fact]
         public void ImportedTransactionsAreSimulated()
         {
