@@ -199,18 +199,25 @@ namespace Tsimul.Tests
             Assert.True(Gui.ExecuteToTheEnd(form, "menuSimulExec"));
         }
 
-        static int ArcPixels(Form1 form)
+        /// <summary>Pixels of the area of the form's bitmap that have one of the colours.</summary>
+        static int Pixels(Form1 form, string bitmap, System.Func<Bitmap, Rectangle> area, params Color[] colours)
         {
             int pixels = 0;
             Gui.Run(() =>
             {
-                Bitmap graph = Gui.Get<Bitmap>(form, "memoryBitmap");
-                int[] pens = Gui.Get<Color[]>(form, "penColor").Select(c => c.ToArgb()).ToArray();
-                for (int x = 0; x < graph.Width; x++)
-                    for (int y = 0; y < graph.Height; y++)
-                        if (pens.Contains(graph.GetPixel(x, y).ToArgb())) pixels++;
+                Bitmap image = Gui.Get<Bitmap>(form, bitmap);
+                Rectangle r = area(image);
+                int[] argb = colours.Select(c => c.ToArgb()).ToArray();
+                for (int x = r.Left; x < r.Right; x++)
+                    for (int y = r.Top; y < r.Bottom; y++)
+                        if (argb.Contains(image.GetPixel(x, y).ToArgb())) pixels++;
             });
             return pixels;
+        }
+
+        static int ArcPixels(Form1 form)
+        {
+            return Pixels(form, "memoryBitmap", graph => new Rectangle(Point.Empty, graph.Size), Gui.Get<Color[]>(form, "penColor"));
         }
 
         [Fact]
@@ -227,19 +234,11 @@ namespace Tsimul.Tests
         /// <summary>Pixels of the execute view's lock table cell of this transaction and variable drawn in blue.</summary>
         static int LockMarkPixels(Form1 form, int transaction, string variable)
         {
-            int pixels = 0;
-            Gui.Run(() =>
-            {
-                object tx = Gui.Get<System.Array>(form, "TXtable").GetValue(transaction);
-                System.Array lockedVars = (System.Array)tx.GetType().GetField("LockedVars").GetValue(tx);
-                int slot = Enumerable.Range(0, lockedVars.Length).First(j => (string)lockedVars.GetValue(j).GetType().GetField("Var").GetValue(lockedVars.GetValue(j)) == variable);
-                Point cell = Gui.Get<Point[][]>(form, "lockedVarsPoint")[transaction][slot];
-                Bitmap view = Gui.Get<Bitmap>(form, "executeMemoryBitmap");
-                for (int x = cell.X; x < cell.X + 15; x++)
-                    for (int y = cell.Y; y < cell.Y + 15; y++)
-                        if (view.GetPixel(x, y).ToArgb() == Color.Blue.ToArgb()) pixels++;
-            });
-            return pixels;
+            object tx = Gui.Get<System.Array>(form, "TXtable").GetValue(transaction);
+            object[] lockedVars = ((System.Array)tx.GetType().GetField("LockedVars").GetValue(tx)).Cast<object>().ToArray();
+            int slot = System.Array.FindIndex(lockedVars, v => (string)v.GetType().GetField("Var").GetValue(v) == variable);
+            Point cell = Gui.Get<Point[][]>(form, "lockedVarsPoint")[transaction][slot];
+            return Pixels(form, "executeMemoryBitmap", view => new Rectangle(cell, new Size(15, 15)), Color.Blue);
         }
 
         [Fact]
